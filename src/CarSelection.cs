@@ -257,7 +257,7 @@ public class CarSelection : MonoBehaviour {
 			int remainingCoins = totalCoins - price[carNumber];
 			
 			
-			PlayerPrefs.SetInt("Coin", remainingCoins);
+			PlayerPrefs.SetInt("TotalCoin", remainingCoins);
 			totalCoins = remainingCoins;
 			
 			
