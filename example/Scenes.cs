@@ -123,9 +123,9 @@ public static class Scenes
 	static void Level1()
 	{
 		var master = Obj("Masterplayer", null, typeof(AudioSource), typeof(UIHandler), typeof(soundControll), typeof(AD));
-		master.transform.rotation = new Quaternion(0, 1, 0, 0);
 		var player = master.AddComponent<MasterPlayer>();
-		player.camera = At(Obj("MainCamera", master, typeof(Camera), typeof(CameraShake), typeof(AutoCam), typeof(MotionBlur)), 0, 3, 6);
+		player.camera = At(Obj("MainCamera", master, typeof(Camera), typeof(CameraShake), typeof(AutoCam), typeof(MotionBlur)), 0, 3, -6);
+		master.transform.rotation = new Quaternion(0, 1, 0, 0);//runs towards -z, the camera behind at z 6
 		player.camera.tag = "MainCamera";
 		player.loadingTexture = new Texture();
 		player.collisioneffect = Prefab(Obj("CollisionEffect"));
