@@ -13,7 +13,15 @@ public class RunTests
 	static bool[] Panels(MasterPlayer m) => m.GetComponent<UIHandler>().UI.Select(p => p.activeSelf).ToArray();
 	static bool[] Shown(params int[] panels) => Enumerable.Range(0, 8).Select(panels.Contains).ToArray();
 	static int State(MasterPlayer m) => m.player.GetComponent<Animator>().GetInteger("State");
-	static GameObject[] Children(string name) => Enumerable.Range(0, Find(name).transform.childCount).Select(i => Find(name).transform.GetChild(i).gameObject).ToArray();
+	static GameObject[] Children(string name)
+	{
+		var t = Find(name).transform;
+		return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).gameObject).ToArray();
+	}
+
+	/// <summary>The names of the object's children, looked at after each of the given seconds.</summary>
+	static string[] Seen(string name, int seconds) =>
+		Enumerable.Range(0, seconds).SelectMany(i => { Do("wait 1"); return Children(name); }).Select(c => c.name).ToArray();
 
 	/// <summary>Runs up to the given seconds, a second at a time, until the object has a child; its children then.</summary>
 	static GameObject[] FirstChildren(string name, int seconds)
@@ -198,14 +206,14 @@ public class RunTests
 	public void Power_ups_follow_the_roll_stamina_and_score()
 	{
 		Run();
-		var seen = Enumerable.Range(0, 30).SelectMany(i => { Do("wait 1"); return Children("Track"); }).Select(p => p.name).ToArray();
+		var seen = Seen("Track", 30);
 		Assert.NotEmpty(seen);
 		Assert.All(seen, n => Assert.Matches("^PowerUp[0-4]\\(Clone\\)$", n));
 
 		var master = Run();
 		master.Score = 2000;
 		master.stamina = 50;
-		seen = Enumerable.Range(0, 30).SelectMany(i => { Do("wait 1"); return Children("Track"); }).Select(p => p.name).ToArray();
+		seen = Seen("Track", 30);
 		Assert.Contains(seen, n => n.CompareTo("PowerUp5") > 0);
 	}
 
