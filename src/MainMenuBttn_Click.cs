@@ -53,11 +53,15 @@ public class MainMenuBttn_Click : MonoBehaviour {
 		Debug.Log (PlayerPrefs.GetFloat ("VolumeLevel"));
 		bg.GetComponent <AudioSource> ().volume = PlayerPrefs.GetFloat ("VolumeLevel");
 		bg.transform.GetComponent <AudioSource> ().enabled = true;
-		// A saved 0 means sound on, so the listener is unpaused. A saved 1 leaves the current
-		// pause state as it is.
+		// A saved 0 means sound on, so the listener is unpaused. A saved 1 means muted, so it is
+		// paused.
 		if (PlayerPrefs.GetInt ("soundOnOff") == 0 && AudioListener.pause)
 		{
 			AudioListener.pause = false;
+		}
+		else if (PlayerPrefs.GetInt ("soundOnOff") == 1)
+		{
+			AudioListener.pause = true;
 		}
 		if (AudioListener.pause) {
 			soudnBttn.overrideSprite = soundBttnTexture[1];

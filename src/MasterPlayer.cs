@@ -511,7 +511,7 @@ public class MasterPlayer : MonoBehaviour {
 	{
 
         //pauses game on key hit of escape called (esc)
-		if (Input.GetKeyDown (KeyCode.Escape) && Gamestart && !uiHandler.UI [3].activeSelf && !uiHandler.UI [0].activeSelf) {
+		if (Input.GetKeyDown (KeyCode.Escape) && Gamestart && !uiHandler.UI [3].activeSelf && !uiHandler.UI [0].activeSelf && !uiHandler.UI [7].activeSelf) {
 			
 			if (!uiHandler.UI [4].activeSelf) {
 				

@@ -31,8 +31,8 @@ public class MenuTests
 		Assert.Equal("SoundOn", Get<Image>("SoundButton").overrideSprite.name);
 
 		Start("Menu", ("_isLoginOnce", "True"), ("VolumeLevel", 0.2f), ("car", 3), ("soundOnOff", 1));
-		AudioListener.pause = true;
 		Do("wait 0.1");
+		Assert.True(AudioListener.pause);
 		Assert.Equal((3, 0.2f), (Int("car"), Get<AudioSource>("Music").volume));
 		Assert.Equal("SoundOff", Get<Image>("SoundButton").overrideSprite.name);
 	}

@@ -131,7 +131,7 @@ public class RunTests
 		Assert.All(master.elements, e => Assert.Equal(new Vector3(0, 0, 0), e.GetComponent<ScrollingScript>().speed));
 		Do("wait 1.4");
 		Assert.False(Active("ContinuePanel"));
-		Do("wait 0.2");
+		Do("wait 0.2", "key Escape", "key Escape");
 		Assert.Equal(Shown(7), Panels(master));
 		Assert.Equal((0f, "Total Coins: 1500"), (Time.timeScale, Get<Text>("TotalCoins").text));
 		Assert.True(Get<Button>("CoinButton").interactable && Get<Button>("AdButton").interactable);
