@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>Starts the example host's scenes and types its commands, as a player does.</summary>
 static class Game
 {
-	/// <summary>Starts the scene with these prefs saved before its first frame, then runs the commands.</summary>
+	/// <summary>Starts the scene with these prefs saved before its scripts first run.</summary>
 	public static void Start(string scene, params (string key, object value)[] prefs)
 	{
 		Program.Start(scene);
