@@ -34,7 +34,7 @@ public class MasterPlayer : MonoBehaviour {
 	[HideInInspector]public bool galloping;//adjusts bluramount when horse is faster
 	private soundControll soundhandler;//to mute sounds when needed instead of pausing
 
-	private enemyGenerator genrate;//enemy generation
+	private enemyGenerator generator;//enemy generation
 	public GameObject camera;
 
 	public Slider speedchange;//slider update
@@ -68,7 +68,7 @@ public class MasterPlayer : MonoBehaviour {
         //get player prefs settings for volume
 		gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("VolumeLevel");
 		//find the enemy generator
-		genrate = (enemyGenerator)FindObjectOfType (typeof(enemyGenerator));
+		generator = (enemyGenerator)FindObjectOfType (typeof(enemyGenerator));
         //log player choice
 		Debug.Log(playerNumber);
         //initialize
@@ -115,7 +115,7 @@ public class MasterPlayer : MonoBehaviour {
 	{
         // Ad is set only here. GameOver uses Ad, but it returns early until Gamestart is true, so
         // it never reaches Ad before this runs.
-        Ad = (AD)GetComponent(typeof(AD));
+        Ad = GetComponent<AD>();
         //hide start screen and show get ready screen
         panelNumbers = new int[] { 1,6};
         uiHandler.panel(panelNumbers);
@@ -127,9 +127,9 @@ public class MasterPlayer : MonoBehaviour {
 		// ThirdPersonCharacter, or enabling them throws.
 		GameObject targetObj = GameObject.FindGameObjectWithTag ("Player");
 		MonoBehaviour player_controller = targetObj.GetComponent ("ThirdPersonUserControl") as MonoBehaviour;
-		MonoBehaviour player_controller2 = targetObj.GetComponent ("ThirdPersonCharacter") as MonoBehaviour;
+		MonoBehaviour player_character = targetObj.GetComponent ("ThirdPersonCharacter") as MonoBehaviour;
 		player_controller.enabled = true;
-		player_controller2.enabled = true;
+		player_character.enabled = true;
 		//engadge scrolling
 		yield return new WaitForSeconds (1f);
 		for (int i = 0; i < elements.Length; i++) {
@@ -184,8 +184,7 @@ public class MasterPlayer : MonoBehaviour {
     public void ContinueGameByCoin()
 	{
         //1000 coins is deducted on command
-		int a = PlayerPrefs.GetInt ("TotalCoin") - 1000;
-		PlayerPrefs.SetInt ("TotalCoin",a);
+		PlayerPrefs.SetInt ("TotalCoin",PlayerPrefs.GetInt ("TotalCoin") - 1000);
 		StartCoroutine (conti ());
 	}
 
@@ -257,8 +256,7 @@ public class MasterPlayer : MonoBehaviour {
             //stop camera movements
 			MonoBehaviour cam = camera.GetComponent ("AutoCam") as MonoBehaviour;
             //stop camera shake when player is dead
-			MonoBehaviour camshack = camera.GetComponent("CameraShake") as MonoBehaviour;
-			camshack.GetComponent<CameraShake>().ShakeCamera(0,0);
+			camera.GetComponent<CameraShake>().ShakeCamera(0,0);
             //stop scrolling elements
 			elements[1].GetComponent<ScrollingScript>().speed =new Vector3(0,0,0); 
 			elements[0].GetComponent<ScrollingScript>().speed =new Vector3(0,0,0);
@@ -355,20 +353,20 @@ public class MasterPlayer : MonoBehaviour {
 			} else if (Score >= 500 && Score < 1000) {
 				
 				speedup = Mathf.Clamp (speedup, 0, 2f);
-				genrate.density = 4;
-				genrate.Distance = 4;
-				genrate.MinDelay = 0.3f;
-				genrate.MaxDelay = 2f;
+				generator.density = 4;
+				generator.Distance = 4;
+				generator.MinDelay = 0.3f;
+				generator.MaxDelay = 2f;
 				
 				bluramount = 0f;
 				camera.GetComponentInChildren<UnityStandardAssets.ImageEffects.MotionBlur> ().enabled = false;
 			} else if (Score >= 1000 && Score < 1500) {
 				speedup = Mathf.Clamp (speedup, 0, 2f);
 				
-				genrate.density = 5;
-				genrate.Distance = 3;
-				genrate.MinDelay = 0.1f;
-				genrate.MaxDelay = 1.5f;
+				generator.density = 5;
+				generator.Distance = 3;
+				generator.MinDelay = 0.1f;
+				generator.MaxDelay = 1.5f;
 				
 				if (galloping) {
 					bluramount = Mathf.Clamp (bluramount, 0, 0.4f);
@@ -379,10 +377,10 @@ public class MasterPlayer : MonoBehaviour {
 			} else if (Score >= 1000 && Score < 2000) {
 				speedup = Mathf.Clamp (speedup, 0f, 3f);
 				
-				genrate.density = 6;
-				genrate.Distance = 2;
-				genrate.MinDelay = 0.05f;
-				genrate.MaxDelay = 1.2f;
+				generator.density = 6;
+				generator.Distance = 2;
+				generator.MinDelay = 0.05f;
+				generator.MaxDelay = 1.2f;
 				
 				if (galloping) {
 					bluramount = Mathf.Clamp (bluramount, 0, 0.5f);
@@ -393,10 +391,10 @@ public class MasterPlayer : MonoBehaviour {
 			} else if (Score >= 2000 && Score < 3500) {
 				speedup = Mathf.Clamp (speedup, 0f, 3f);
 				
-				genrate.density = 7;
-				genrate.Distance = 1;
-				genrate.MinDelay = 0f;
-				genrate.MaxDelay = 1f;
+				generator.density = 7;
+				generator.Distance = 1;
+				generator.MinDelay = 0f;
+				generator.MaxDelay = 1f;
 				
 				if (galloping) {
 					bluramount = Mathf.Clamp (bluramount, 0, 0.6f);
@@ -407,8 +405,8 @@ public class MasterPlayer : MonoBehaviour {
 			} else if (Score >= 3000 && Score < 5000) {
 				speedup = Mathf.Clamp (speedup, 0f, 4f);
 				
-				genrate.Distance = 1f;
-				genrate.density = 8;
+				generator.Distance = 1f;
+				generator.density = 8;
 				
 				if (galloping) {
 					bluramount = Mathf.Clamp (bluramount, 0, 0.7f);
@@ -420,8 +418,8 @@ public class MasterPlayer : MonoBehaviour {
 			} else if (Score >= 5000) {
 				speedup = Mathf.Clamp (speedup, 0, 5f);
 				
-							genrate.density = 9;
-							genrate.Distance = 0.8f;
+							generator.density = 9;
+							generator.Distance = 0.8f;
 				
 				if (galloping) {
 					bluramount = Mathf.Clamp (bluramount, 0, 0.8f);
@@ -434,14 +432,14 @@ public class MasterPlayer : MonoBehaviour {
 			camera.GetComponentInChildren<UnityStandardAssets.ImageEffects.MotionBlur> ().enabled = false;
 			speedup = Mathf.Clamp (speedup, 0f, 1f);
 			bluramount = 0f;
-			genrate.density = 3;
-			genrate.Distance = 4;
+			generator.density = 3;
+			generator.Distance = 4;
 		} else if (player.GetComponent<HorseController> ().fast) {
 			camera.GetComponentInChildren<UnityStandardAssets.ImageEffects.MotionBlur> ().enabled = true;
 			// While fast, speedup does not grow, so this cap only limits the value it already has.
 			speedup = Mathf.Clamp (speedup, 0f, 10f);
-			genrate.density = 9;
-			genrate.Distance = 0.8f;
+			generator.density = 9;
+			generator.Distance = 0.8f;
 			if (galloping) {
 				bluramount = Mathf.Clamp (bluramount, 0, 0.8f);
 			} else {
@@ -492,8 +490,7 @@ public class MasterPlayer : MonoBehaviour {
 		panelNumbers = new int[] { 3 };
 		uiHandler.panel (panelNumbers);
         //coin variable for game session is added to total coins in player prefs
-		int a = PlayerPrefs.GetInt ("TotalCoin")+coin;
-        PlayerPrefs.SetInt ("TotalCoin",a);
+        PlayerPrefs.SetInt ("TotalCoin",PlayerPrefs.GetInt ("TotalCoin")+coin);
 		TotalScore = GameObject.Find ("TotalScore").GetComponent<Text>();
 		HighScore = GameObject.Find ("HighScore").GetComponent<Text>();
 		// "Score" keeps the last run's score. "HighScore" keeps the best one.

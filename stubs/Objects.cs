@@ -77,7 +77,6 @@ namespace UnityEngine
 		internal bool awake, started;
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.components.FirstOrDefault(type.IsInstanceOfType);
 		internal virtual bool On(bool enabledToo = true) => this && gameObject.activeInHierarchy;
 	}
 
