@@ -7,14 +7,14 @@ using UnityEngine.UI;
 /// price come from PlayerPrefs and the arrays below.
 /// </summary>
 public class CarSelection : MonoBehaviour {
-	LoadingScreen LS;
+	LoadingScreen loadingScreen;
 	public float smooth;
 	public Text playername;
 	public static string player_car;
 	public static int carNumber;
 	public string[] players = {"1","2","3","4"};
 	/// <summary>
-	/// Indexed by car number, so slot 0 is unused. A value of 1 means owned. saveGameData
+	/// Indexed by car number, so slot 0 is unused. A value of 1 means owned. loadGameData
 	/// overwrites slots 1..5 from the "car1".."car5" keys.
 	/// </summary>
 	private int[] iconOnOff = {0,1,1,1,1,1};
@@ -32,8 +32,8 @@ public class CarSelection : MonoBehaviour {
 	public GameObject[] CostText;
 	public GameObject[] BuyText;
 	private Vector3 newPosition;
-	private GameObject carButton1;
-	private GameObject carButton2;
+	private GameObject prevButton;
+	private GameObject nextButton;
 	private GameObject carButton3;
 	private int totalCoins;
 	public AudioSource bttn;
@@ -65,16 +65,16 @@ public class CarSelection : MonoBehaviour {
 	 
 	}
 	void OnEnable () {
-		LS   = (LoadingScreen)FindObjectOfType (typeof(LoadingScreen));
+		loadingScreen = (LoadingScreen)FindObjectOfType (typeof(LoadingScreen));
 
 		totalCoins = PlayerPrefs.GetInt("TotalCoin");
 
-		saveGameData();
+		loadGameData();
 
 		TotalCoin.text = totalCoins+"";
 
-		carButton1 = GameObject.Find("Prev");
-		carButton2 = GameObject.Find("Next");
+		prevButton = GameObject.Find("Prev");
+		nextButton = GameObject.Find("Next");
 
 		// Every time the panel opens, the selection goes back to car 1 and the view is rebuilt.
 		carNumber = 1;
@@ -87,8 +87,8 @@ public class CarSelection : MonoBehaviour {
 	void OnDisable(){
 		// GameObject.Find only returns active objects. Re-showing Prev and Next here lets OnEnable
 		// find them the next time the panel opens.
-		carButton1.SetActive(true);
-		carButton2.SetActive(true);
+		prevButton.SetActive(true);
+		nextButton.SetActive(true);
 	}
 	// Update is called once per frame
 	void Update () {
@@ -112,21 +112,14 @@ public class CarSelection : MonoBehaviour {
 		}
 	}
 
-	void saveGameData()
+	void loadGameData()
 	{
 		// PlayerPrefs.GetInt returns 0 for a missing key, so a car never bought reads as locked.
-		int car1 = PlayerPrefs.GetInt("car1");
-		int car2 = PlayerPrefs.GetInt("car2");
-		int car3 = PlayerPrefs.GetInt("car3");
-		int car4 = PlayerPrefs.GetInt("car4");
-		int car5 = PlayerPrefs.GetInt("car5");
-		
-		
-		iconOnOff[1] = car1;
-		iconOnOff[2] = car2;
-		iconOnOff[3] = car3;
-		iconOnOff[4] = car4;
-		iconOnOff[5] = car5;
+		iconOnOff[1] = PlayerPrefs.GetInt("car1");
+		iconOnOff[2] = PlayerPrefs.GetInt("car2");
+		iconOnOff[3] = PlayerPrefs.GetInt("car3");
+		iconOnOff[4] = PlayerPrefs.GetInt("car4");
+		iconOnOff[5] = PlayerPrefs.GetInt("car5");
 	}
 
 
@@ -325,32 +318,32 @@ public class CarSelection : MonoBehaviour {
 		// Prev is hidden on car 1 and Next on car 5, keeping browsing within 1..5.
 		if(carNumber == 1)
 		{	
-			carButton1.SetActive(false);
-			carButton2.SetActive(true);
+			prevButton.SetActive(false);
+			nextButton.SetActive(true);
 		}
 		else if(carNumber == 2)
 		{
 			
-			carButton1.SetActive(true);
-			carButton2.SetActive(true);
+			prevButton.SetActive(true);
+			nextButton.SetActive(true);
 		}
 		else if(carNumber == 3)
 		{
 			
-			carButton1.SetActive(true);
-			carButton2.SetActive(true);
+			prevButton.SetActive(true);
+			nextButton.SetActive(true);
 		}
 		else if(carNumber == 4)
 		{
 			
-			carButton1.SetActive(true);
-			carButton2.SetActive(true);
+			prevButton.SetActive(true);
+			nextButton.SetActive(true);
 		}
 		else if(carNumber == 5)
 		{
 			
-			carButton1.SetActive(true);
-			carButton2.SetActive(false);
+			prevButton.SetActive(true);
+			nextButton.SetActive(false);
 		}
 
 
@@ -369,7 +362,7 @@ public class CarSelection : MonoBehaviour {
 		
 		
 		// Rereads ownership so that a purchase just made is reflected.
-		saveGameData();
+		loadGameData();
 		
 		
 		// Owned: the lock, price and Buy are hidden, and Update then enables Drive. Locked: the
@@ -378,20 +371,20 @@ public class CarSelection : MonoBehaviour {
 		{	lockIcon[0].enabled = false;
 			buy.interactable = false;
 			
-			BuyText[0].transform.parent.transform.gameObject.SetActive(false);
-			CostText[0].transform.parent.transform.gameObject.SetActive(false);
+			BuyText[0].transform.parent.gameObject.SetActive(false);
+			CostText[0].transform.parent.gameObject.SetActive(false);
 			
 		}
 		else
 		{
-			CostText[0].transform.parent.transform.gameObject.SetActive(true);
+			CostText[0].transform.parent.gameObject.SetActive(true);
 			
 			CostText[0].GetComponent<Text>().text = price[carNumber]+"";
 			
 			lockIcon[0].enabled = true;
 			buy.interactable = true;
 			
-			BuyText[0].transform.parent.transform.gameObject.SetActive(true);
+			BuyText[0].transform.parent.gameObject.SetActive(true);
 		}
 	}
 
