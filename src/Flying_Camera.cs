@@ -52,31 +52,30 @@ public class Flying_Camera : MonoBehaviour
 
 	private void Update()
 	{
-		base.transform.position = Vector3.Lerp(base.transform.position, this.currentMount.position, this.speedFactor);
-		base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.currentMount.rotation, this.speedFactor);
+		transform.position = Vector3.Lerp(transform.position, this.currentMount.position, this.speedFactor);
+		transform.rotation = Quaternion.Slerp(transform.rotation, this.currentMount.rotation, this.speedFactor);
 	}
 
 	public void setMount(Transform newMount)
 	{
-		base.StartCoroutine(this.changemount(newMount));
+		StartCoroutine(this.changemount(newMount));
 	}
 
 	private IEnumerator changemount(Transform new_Mount)
 	{
 		yield return new WaitForSeconds(2.1f);
 		this.currentMount = new_Mount;
-		yield break;
 	}
 
 	public void deactivate(GameObject other)
 	{
-		base.StartCoroutine(this._deactivate(other));
+		StartCoroutine(this._deactivate(other));
 		Debug.Log(other.name);
 	}
 
 	public void activate(GameObject other)
 	{
-		base.StartCoroutine(this._activate(other));
+		StartCoroutine(this._activate(other));
 		Debug.Log(other.name);
 	}
 
@@ -84,13 +83,11 @@ public class Flying_Camera : MonoBehaviour
 	{
 		yield return new WaitForSeconds(3f);
 		other.SetActive(false);
-		yield break;
 	}
 
 	public IEnumerator _activate(GameObject other)
 	{
 		yield return new WaitForSeconds(2.9f);
 		other.SetActive(true);
-		yield break;
 	}
 }

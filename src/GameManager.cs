@@ -14,7 +14,7 @@ public class GameManager : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Debug.Log(PlayerPrefs.GetInt("UINumber"));
-			base.StartCoroutine(this.warning());
+			StartCoroutine(this.warning());
 		}
 	}
 
@@ -23,26 +23,23 @@ public class GameManager : MonoBehaviour
 		yield return new WaitForSeconds(1.5f);
 		if (this.flyingCamera.currentMount != this.flyingCamera.alltarget[3])
 		{
-			int i = 0;
-			while (i < this.flyingCamera.allcanvas.Length)
+			for (int i = 0; i < this.flyingCamera.allcanvas.Length; i++)
 			{
 				this.flyingCamera.allcanvas[i].SetActive(false);
-				i++;
 			}
 			this.flyingCamera.allcanvas[3].SetActive(true);
 			this.flyingCamera.currentMount = this.flyingCamera.alltarget[3];
 		}
 		else
 		{
-			base.StartCoroutine(this._warning_cancel());
+			StartCoroutine(this._warning_cancel());
 		}
-		yield break;
 	}
 
 	public void warning_cancel()
 	{
 		this.bttn.Play();
-		base.StartCoroutine(this._warning_cancel());
+		StartCoroutine(this._warning_cancel());
 	}
 
 	private IEnumerator _warning_cancel()
@@ -53,7 +50,6 @@ public class GameManager : MonoBehaviour
 		this.flyingCamera.currentMount = this.flyingCamera.alltarget[PlayerPrefs.GetInt("UINumber")];
 		this.flyingCamera.allcanvas[PlayerPrefs.GetInt("UINumber")].SetActive(true);
 		this.flyingCamera.allcanvas[3].SetActive(false);
-		yield break;
 	}
 
 	public void Quit_app()
