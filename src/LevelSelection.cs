@@ -16,7 +16,7 @@ public class LevelSelection : MonoBehaviour {
 	public float minSwipeDistX;
 	public Flying_Camera flyingCamera;
 	private Vector2 startPos;
-	private int player_name;
+	private int playerNumber;
 	public GameObject next;
 	public GameObject prev;
 	public Animator anim;
@@ -24,7 +24,7 @@ public class LevelSelection : MonoBehaviour {
 	{
 		Time.timeScale = 1.0f;
 		LevelNumber = 0;
-		player_name = PlayerPrefs.GetInt("car");
+		playerNumber = PlayerPrefs.GetInt("car");
 		for (int i = 1; i < btnContainer.transform.childCount; i++) {
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = false;
 
@@ -141,8 +141,8 @@ public class LevelSelection : MonoBehaviour {
 		//this executes when the button behind the mouse is pressed while the UI is visible
 		if (eventData.selectedObject == null)
             return;
-        string number = eventData.selectedObject.name;
-		string[] substrings = number.Split('_');
+        string buttonName = eventData.selectedObject.name;
+		string[] substrings = buttonName.Split('_');
 		int levelNumberParse = int.Parse (substrings[0]);
 		PlayerPrefs.SetInt("UINumber", 0); //critical
 		PlayerPrefs.SetInt ("CurrentLevel", levelNumberParse);

@@ -59,22 +59,22 @@ public class enemyGenerator : MonoBehaviour {
 			{
 				// An int range excludes its top, so this is 0 to 3. Each marker has a one-in-four
 				// chance, capped at density spawns per pass.
-				int temp = Random.Range(0,4);
-				if(temp == 1 && count < density)
+				int roll = Random.Range(0,4);
+				if(roll == 1 && count < density)
 				{
 					count++;
 					// Weights are 50% for prefab[0], 30% for prefab[1] and 20% for prefab[2], so
 					// prefab needs at least three entries.
-					float index = Random.Range(0, 1.0f);
-					if (index <= 0.5f)
+					float pick = Random.Range(0, 1.0f);
+					if (pick <= 0.5f)
 					{
 						go = Instantiate(prefab[0], transform.GetChild(i).transform.position, transform.GetChild(i).transform.rotation) as GameObject;
 					}
-					else if (index > 0.5f && index <= 0.8f)
+					else if (pick > 0.5f && pick <= 0.8f)
 					{
 						go = Instantiate(prefab[1], transform.GetChild(i).transform.position, transform.GetChild(i).transform.rotation) as GameObject;
 					}
-					else if(index > 0.8f && index <= 1f)
+					else if(pick > 0.8f && pick <= 1f)
 					{
 						go = Instantiate(prefab[2], transform.GetChild(i).transform.position, transform.GetChild(i).transform.rotation) as GameObject;
 					}

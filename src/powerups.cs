@@ -30,28 +30,28 @@ public class powerups : MonoBehaviour {
 		{	
 			for(int i = 0; i < transform.childCount;i++)
 			{
-				int temp = UnityEngine.Random.Range(0, 4);
-				if(temp == 1)
+				int roll = UnityEngine.Random.Range(0, 4);
+				if(roll == 1)
 				{
-					float index = UnityEngine.Random.Range(0.0f, 1.0f);
+					float pick = UnityEngine.Random.Range(0.0f, 1.0f);
 					// Bands are 0.3-0.4 for prefab[5] when stamina is under 100, 0.4-0.6 for
 					// prefab[6] above 1500 score, and 0.7-0.8 for prefab[8] above 500. Above 0.8
 					// gives prefab[7] above 1000. Any other roll, or an unmet condition, falls to
 					// a basic one, so prefab needs nine entries.
-					if (index > 0.3f && index <= 0.4f && state.stamina < 100)
+					if (pick > 0.3f && pick <= 0.4f && state.stamina < 100)
 					{
 						go = Instantiate(prefab[5], transform.GetChild(i).transform.position, transform.GetChild(i).transform.rotation) as GameObject;
 					}
-					else if (index > 0.4f && index <= 0.6f && state.Score > 1500)
+					else if (pick > 0.4f && pick <= 0.6f && state.Score > 1500)
 					{
 						go = Instantiate(prefab[6], transform.GetChild(i).transform.position, transform.GetChild(i).transform.rotation) as GameObject;
 					}
-					else if (index > 0.7f && index <= 0.8f && state.Score > 500)
+					else if (pick > 0.7f && pick <= 0.8f && state.Score > 500)
 					{
 						go = Instantiate(prefab[8], transform.GetChild(i).transform.position, transform.GetChild(i).transform.rotation) as GameObject;
 
 					}
-					else if(index > 0.8f && state.Score > 1000)
+					else if(pick > 0.8f && state.Score > 1000)
 					{
 						go = Instantiate(prefab[7], transform.GetChild(i).transform.position, transform.GetChild(i).transform.rotation) as GameObject;
 					}
