@@ -211,11 +211,11 @@ public class MasterPlayer : MonoBehaviour {
 		player.GetComponent<HorseController> ().Avoid=false;
 		// speedup grows again from 1 through Speed_UP after a continue.
 		speedup = 1;
-		Godmode.transform.gameObject.SetActive (false);
+		Godmode.gameObject.SetActive (false);
         
         //reset slider bar
 		speedchange.value = 0;
-		speedchange.transform.gameObject.SetActive (false);
+		speedchange.gameObject.SetActive (false);
         
         //small delay
 		yield return new WaitForSeconds (0.5f);
@@ -227,7 +227,7 @@ public class MasterPlayer : MonoBehaviour {
 		MonoBehaviour cam = camera.GetComponent("AutoCam") as MonoBehaviour;
 		cam.enabled = true;
         
-        //panel shang
+        //show in-game panels
         panelNumbers = new int[] { 1, 6, 2 };
         uiHandler.panel(panelNumbers);
 
