@@ -62,7 +62,7 @@ public static class Program
 		{
 			if (m.Invoke(c, m.GetParameters().Select(p => Arg(p, arg)).ToArray()) is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
 		}
-		catch (TargetInvocationException e) { Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+		catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 	}
 
 	static object Arg(ParameterInfo p, string arg)

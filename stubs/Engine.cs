@@ -77,7 +77,7 @@ namespace UnityEngine
 				if (routine.MoveNext())
 					timers.Add(new Timer { owner = owner, routine = routine, frame = frame, at = time + ((routine.Current as WaitForSeconds)?.seconds ?? 0) });
 			}
-			catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message); }
+			catch (Exception e) { Debug.LogException(e); }
 		}
 
 		internal static void Invoke(MonoBehaviour owner, string method, float delay) =>
@@ -130,7 +130,7 @@ namespace UnityEngine
 			if (!methods.TryGetValue(key, out var m))
 				methods[key] = m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			try { m?.Invoke(c, null); }
-			catch (TargetInvocationException e) { Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
 	}
 }

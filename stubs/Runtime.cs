@@ -79,6 +79,7 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Console.WriteLine(message);
 		public static void LogError(object message) => Console.WriteLine(message);
+		public static void LogException(Exception exception) => Console.WriteLine(exception.GetType().Name + ": " + exception.Message);
 	}
 
 	public enum ScaleMode { StretchToFill }
